@@ -407,6 +407,13 @@ public class AracSecim : MonoBehaviour
     /// </summary>
     public void buyButtonu()
     {
+        // The low-funds notice is shown only when the truck on display costs more than the
+        // balance, and so is not bought below.
+        if (CoinController.coinCount < kacinciTir * 1000)
+        {
+            yetersizPara.SetActive(true);
+        }
+
         if (kacinciTir == 1 && CoinController.coinCount>=1000)
         {
             print("fds");
@@ -414,16 +421,6 @@ public class AracSecim : MonoBehaviour
             PlayerPrefs.SetInt("ilkTirAlma", 1);
             buyButton.interactable = false;
             yeterliPara.SetActive(true);
-
-            // The low-funds notice is shown when the balance is at or below a price, even right
-            // after a successful purchase.
-            if (CoinController.coinCount <= 1000)
-            {
-                yetersizPara.SetActive(true);
-            }
-
-            
-
         }
 
         if (kacinciTir == 2 && CoinController.coinCount >= 2000)
@@ -434,24 +431,12 @@ public class AracSecim : MonoBehaviour
             yeterliPara.SetActive(true);
         }
 
-        // These checks sit outside the truck conditions, so any purchase at 2000 coins or fewer
-        // shows the notice.
-        if (CoinController.coinCount <= 2000)
-        {
-            yetersizPara.SetActive(true);
-        }
-
         if (kacinciTir == 3 && CoinController.coinCount >= 3000)
         {
             CoinController.coinCount -= 3000;
             PlayerPrefs.SetInt("ucuncuTirAlma", 1);
             buyButton.interactable = false;
             yeterliPara.SetActive(true);
-        }
-
-        if (CoinController.coinCount <= 3000)
-        {
-            yetersizPara.SetActive(true);
         }
 
         if (kacinciTir == 4 && CoinController.coinCount >= 4000)
@@ -462,22 +447,12 @@ public class AracSecim : MonoBehaviour
             yeterliPara.SetActive(true);
         }
 
-        if (CoinController.coinCount <= 4000)
-        {
-            yetersizPara.SetActive(true);
-        }
-
         if (kacinciTir == 5 && CoinController.coinCount >= 5000)
         {
             CoinController.coinCount -= 5000;
             PlayerPrefs.SetInt("besinciTirAlma", 1);
             buyButton.interactable = false;
             yeterliPara.SetActive(true);
-        }
-
-        if (CoinController.coinCount <= 5000)
-        {
-            yetersizPara.SetActive(true);
         }
 
             // Refreshes Select so that a truck just bought can be chosen at once.

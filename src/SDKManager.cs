@@ -75,13 +75,14 @@ public class SDKManager : MonoBehaviour{
         }
 
 
-        // A change in the day of the month resets the daily reward count; the reset count is only
-        // saved on the next reward.
+        // A change in the day of the month resets the daily reward count, and saves the reset
+        // count so that a restart on the same day does not restore the old one.
         if (day != System.DateTime.Now.Day)
         {
             day = System.DateTime.Now.Day;
             PlayerPrefs.SetInt("day", day);
             addMoneyOpenCount = 0;//重置次数
+            PlayerPrefs.SetInt("addMoneyOpenCount", addMoneyOpenCount);
             print("重置天数");
         }
 
@@ -144,7 +145,7 @@ public class SDKManager : MonoBehaviour{
          
                     return;
                 }
-            }else if (name.Equals("Carerr"))
+            }else if (name.Equals("Career"))
             {
                 trans = GameObject.Find("RCCCanvas").transform;
             }else if (name.Equals("Free"))
