@@ -42,7 +42,8 @@ namespace UnityEngine
             keys = new HashSet<KeyCode>(down);
             Time.deltaTime = seconds;
             Time.time += seconds;
-            var behaviours = roots.ToList().SelectMany(Active).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            var behaviours = roots.ToList().SelectMany(r => r.transform.Descendants()).Where(t => t.gameObject.activeInHierarchy)
+                .SelectMany(t => t.gameObject.components.OfType<MonoBehaviour>()).ToList();
             foreach (var b in behaviours.Where(b => !b.started))
             {
                 b.started = true;
@@ -56,12 +57,6 @@ namespace UnityEngine
                 due.target.Call(due.method, null);
             }
             keys.Clear();
-        }
-
-        static IEnumerable<GameObject> Active(GameObject g)
-        {
-            if (!g.activeSelf) return Enumerable.Empty<GameObject>();
-            return new[] { g }.Concat(g.transform.children.ToList().SelectMany(c => Active(c.gameObject)));
         }
     }
 
