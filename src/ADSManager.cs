@@ -149,6 +149,8 @@ public class ADSManager : MonoBehaviour {
     public void HandleInterstitialClosed(object sender, EventArgs args)
     {
         print("HandleInterstitialClosed event received");
+        // Each loaded ad is shown only once, so the next Google turn needs a new one.
+        RequestInterstitial();
     }
 
     public void HandleInterstitialLeftApplication(object sender, EventArgs args)

@@ -36,9 +36,8 @@ public class ADSRandom : MonoBehaviour {
         if (PlayerPrefs.GetInt("AdsRann") == 0)
         {
             AdsManager.ShowInterstitial();
-            // Requests the next interstitial right after showing one, so the next Google turn has
-            // an ad.
-            AdsManager.RequestInterstitial();
+            // The next interstitial is requested when this one closes
+            // (ADSManager.HandleInterstitialClosed), so the shown ad is not destroyed.
             PlayerPrefs.SetInt("AdsRann", 1);
             Debug.Log("Google reklam");
         }

@@ -1,5 +1,6 @@
 // Stand-ins for the Google Mobile Ads and Unity Ads services, which these machines lack: an ad
-// loads at once, shows once, and each step is printed and recorded in Engine.Log.
+// loads at once, shows once and stays shown until the user closes it in the next frame, and each
+// step is printed and recorded in Engine.Log.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -45,7 +46,7 @@ namespace GoogleMobileAds.Api
             UnityEngine.Engine.Record("admob: Show");
             loaded = false;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            UnityEngine.Engine.nextFrame.Add(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
         }
 
         public void Destroy()

@@ -17,6 +17,8 @@ namespace UnityEngine
         internal static List<GameObject> roots = new List<GameObject>();
         internal static List<(MonoBehaviour target, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
         internal static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        /// <summary>What the user does in the next frame, such as closing a shown ad.</summary>
+        internal static List<Action> nextFrame = new List<Action>();
         /// <summary>Each call to the activity and each ad shown, in order.</summary>
         public static List<string> Log = new List<string>();
 
@@ -26,17 +28,17 @@ namespace UnityEngine
             Console.WriteLine(line);
         }
 
-        /// <summary>Clears the scene, PlayerPrefs, time, pending Invokes and the log.</summary>
+        /// <summary>Clears the scene, PlayerPrefs, time, pending Invokes, shown ads and the log.</summary>
         public static void Reset()
         {
-            roots.Clear(); invokes.Clear(); keys.Clear(); Log.Clear();
+            roots.Clear(); invokes.Clear(); keys.Clear(); nextFrame.Clear(); Log.Clear();
             PlayerPrefs.prefs.Clear();
             Time.time = 0;
             SceneManager.active = "MainMenu";
         }
 
         /// <summary>One frame of the given length with the given keys down: Start once, Update on
-        /// active objects, then the Invokes that fall due.</summary>
+        /// active objects, then the Invokes that fall due and what the user does.</summary>
         public static void Frame(float seconds = 0.02f, params KeyCode[] down)
         {
             keys = new HashSet<KeyCode>(down);
@@ -56,6 +58,9 @@ namespace UnityEngine
                 invokes.Remove(due);
                 due.target.Call(due.method, null);
             }
+            var user = nextFrame.ToList();
+            nextFrame.Clear();
+            user.ForEach(action => action());
             keys.Clear();
         }
     }

@@ -323,12 +323,14 @@ public class JobTests
     }
 
     [Fact]
-    public void AdsAlternateBetweenGoogleAndUnityAds()
+    public void AdsAlternateBetweenGoogleAndUnityAdsAndTheNextGoogleAdLoadsOnClose()
     {
         StartGame();
         var random = Program.FindAny("Ads").GetComponent<ADSRandom>();
         random.AdsRan();
         Assert.Equal(1, PlayerPrefs.GetInt("AdsRann"));
+        Assert.Equal(new[] { "admob: Show" }, Engine.Log);
+        Engine.Frame();
         random.AdsRan();
         Assert.Equal(0, PlayerPrefs.GetInt("AdsRann"));
         Assert.Equal(new[] { "admob: Show", "admob: Destroy", "admob: LoadAd", "unity ads: Show" }, Engine.Log);
