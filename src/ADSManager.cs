@@ -6,7 +6,7 @@ using GoogleMobileAds.Common;
 
 /// <summary>
 /// Google Mobile Ads interstitial holder; the banner, native and reward fields and their handlers
-/// are not wired up in the shown code.
+/// are not wired up.
 /// </summary>
 public class ADSManager : MonoBehaviour {
 

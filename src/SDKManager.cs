@@ -11,7 +11,7 @@ public class SDKManager : MonoBehaviour{
 
 
     /// <summary>
-    /// Not read by any of the shown code.
+    /// Not read by any of these scripts.
     /// </summary>
     public int isAddMoney = 1;
     public static SDKManager _instance;
